@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AdsController : MonoBehaviour {
+
+	// The fights left before an ad.
+	public static int showAdsTime;
+}
