@@ -7,6 +7,8 @@ namespace UnityEngine {
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
 		public static implicit operator Vector3(Vector2 vector) => new Vector3(vector.x, vector.y, 0);
+
+		public override string ToString() => $"({x}, {y})";
 	}
 
 	public struct Vector3 {
@@ -38,5 +40,7 @@ namespace UnityEngine {
 		public float x, y, width, height;
 
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+
+		public override string ToString() => $"({x}, {y}, {width}, {height})";
 	}
 }
