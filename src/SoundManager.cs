@@ -43,6 +43,10 @@ public class SoundManager : MonoBehaviour {
 				// 0.2 over the first second of a fight.
 				go.GetComponent<AudioSource>().volume = Mathf.Lerp(1, 0.2f, Time.timeSinceLevelLoad);
 			}
+		} else {
+			foreach(GameObject go in sounds){
+				go.GetComponent<AudioSource>().volume = 1;
+			}
 		}
 	}
 

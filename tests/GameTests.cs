@@ -171,10 +171,11 @@ public class GameTests {
 		Console.SetOut(console);
 		Assert.True(Get<SpriteRenderer>("SHARE").enabled);
 		Assert.False(Get<Text>("ShareLogo").enabled);
-		byte[] png = File.ReadAllBytes(Directory.GetFiles(Application.persistentDataPath, "*.png").Single());
+		string picture = Directory.GetFiles(Application.persistentDataPath, "*.png").Single();
+		byte[] png = File.ReadAllBytes(picture);
 		Assert.Equal("\x89PNG", string.Concat(png.Take(4).Select(b => (char)b)));
 		Assert.Equal((Screen.width, Screen.height - 200), (BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20))));
-		Assert.Contains("startActivity: android.content.Intent(setAction ACTION_SEND; putExtra EXTRA_STREAM android.net.Uri(parse file://", output.ToString());
+		Assert.Contains("startActivity: android.content.Intent(setAction ACTION_SEND; putExtra EXTRA_STREAM androidx.core.content.FileProvider(getUriForFile com.unity3d.player.UnityPlayer.currentActivity() " + Application.identifier + ".fileprovider java.io.File(new " + picture + ")); addFlags", output.ToString());
 	}
 
 	[Fact]

@@ -26,7 +26,8 @@ namespace UnityEngine {
 		}
 
 		public static void Destroy(Object obj) {
-			GameObject go = (GameObject)obj;
+			if (!(obj is GameObject go))
+				return;
 			go.destroyed = true;
 			Engine.objects.Remove(go);
 			foreach (Transform child in go.transform.children)
