@@ -87,7 +87,7 @@ public class OptionButton : MonoBehaviour {
 	}
 
 	void MoveGreenLine(Vector3 pos, Color color){
-		greenLine.transform.position = new Vector3(pos.x, pos.y, pos.z);
+		greenLine.transform.position = pos;
 		greenLine.GetComponent<SpriteRenderer>().color = new Color(color.r,color.g,color.b);
 	}
 
